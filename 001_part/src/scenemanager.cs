@@ -442,8 +442,8 @@ public class scenemanager : MonoBehaviour {
 			
 			
 			
-			// Values 0 and 1 both use Trigger01, and Trigger09 is never used here. Any value
-			// outside 0..8 spawns nothing and leaves TriggerOeufEnCours unchanged.
+			// Values 0..8 map to Trigger01..Trigger09. Any value outside 0..8 spawns nothing and
+			// leaves TriggerOeufEnCours unchanged.
 			if (random2 == 0)
 			{
 				// The egg is created 1000 units to the right of its trigger, and WaitReplaceOeuf
@@ -454,50 +454,50 @@ public class scenemanager : MonoBehaviour {
 			}
 			if (random2 == 1)
 			{
-				Instantiate(Stars, new Vector3(Trigger01.position.x + 1000, Trigger01.position.y, Trigger01.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger02.position.x + 1000, Trigger02.position.y, Trigger02.position.z), Quaternion.identity);
 				
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 2)
 			{
-				Instantiate(Stars, new Vector3(Trigger02.position.x + 1000, Trigger02.position.y, Trigger02.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger03.position.x + 1000, Trigger03.position.y, Trigger03.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 3)
 			{
-				Instantiate(Stars, new Vector3(Trigger03.position.x + 1000, Trigger03.position.y, Trigger03.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger04.position.x + 1000, Trigger04.position.y, Trigger04.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 4)
 			{
-				Instantiate(Stars, new Vector3(Trigger04.position.x + 1000, Trigger04.position.y, Trigger04.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger05.position.x + 1000, Trigger05.position.y, Trigger05.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 5)
 			{
-				Instantiate(Stars, new Vector3(Trigger05.position.x + 1000, Trigger05.position.y, Trigger05.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger06.position.x + 1000, Trigger06.position.y, Trigger06.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 6)
 			{
-				Instantiate(Stars, new Vector3(Trigger06.position.x + 1000, Trigger06.position.y, Trigger06.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger07.position.x + 1000, Trigger07.position.y, Trigger07.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 7)
 			{
-				Instantiate(Stars, new Vector3(Trigger07.position.x + 1000, Trigger07.position.y, Trigger07.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger08.position.x + 1000, Trigger08.position.y, Trigger08.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
 			if (random2 == 8)
 			{
-				Instantiate(Stars, new Vector3(Trigger08.position.x + 1000, Trigger08.position.y, Trigger08.position.z), Quaternion.identity);
+				Instantiate(Stars, new Vector3(Trigger09.position.x + 1000, Trigger09.position.y, Trigger09.position.z), Quaternion.identity);
 				Invoke("WaitReplaceOeuf",0.1f);
 				PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 			}
@@ -521,8 +521,8 @@ public class scenemanager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Same rotation through the scenario as InstantiateStars, with two differences: there is no
-	/// egg-counter check, and values 0..8 map straight to Trigger01..Trigger09.
+	/// Same rotation through the scenario as InstantiateStars, with one difference: there is no
+	/// egg-counter check. Values 0..8 map to Trigger01..Trigger09 there too.
 	/// </summary>
 	void InstantiateStarsQdOnSeFaitToucher () {
 			
