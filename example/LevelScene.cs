@@ -88,8 +88,8 @@ public static class LevelScene
 		return manager;
 	}
 
-	// Seconds of frames, the back key, the foot breaking a chest of that tag, a sprite swap, or a
-	// message to the scene manager.
+	// Seconds of frames, the back key, the foot breaking a chest of that tag, InstantiateNewChess to
+	// the foot, a sprite swap, or a message to the scene manager.
 	public static void Play(scenemanager manager, string evenement)
 	{
 		float seconds;
@@ -103,6 +103,8 @@ public static class LevelScene
 			foot.SendMessage("OnTriggerEnter", GameObject.FindGameObjectsWithTag(evenement)[0].GetComponent<Collider>());
 			foot.SendMessage("DetruirCoffre");
 		}
+		else if (evenement == "InstantiateNewChess")
+			GameObject.Find("Player/PiedPlayer").SendMessage(evenement);
 		else if (evenement.StartsWith("AffichageImage_"))
 			GameObject.Find("Dessin").SendMessage(evenement);
 		else
