@@ -122,10 +122,9 @@ public class scenemanager : MonoBehaviour {
 		// x = valeurInitPlayer.
 		if(PlayerPrefs.GetInt("ModeDifficulte") == 2)
 		{
-			GameObject[] a = null;
-			a = GameObject.FindGameObjectsWithTag("AVirerInit");
-			foreach (GameObject foo in a){
-				Destroy(foo);
+			GameObject[] objectsToRemove = GameObject.FindGameObjectsWithTag("AVirerInit");
+			foreach (GameObject objectToRemove in objectsToRemove){
+				Destroy(objectToRemove);
 			}
 			
 			if(InitPositionPlayer)
@@ -397,10 +396,9 @@ public class scenemanager : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 
 		
-		GameObject[] a = null;
-		a = GameObject.FindGameObjectsWithTag("Rideau");
-		foreach (GameObject foo in a){
-			Destroy(foo);
+		GameObject[] curtains = GameObject.FindGameObjectsWithTag("Rideau");
+		foreach (GameObject curtain in curtains){
+			Destroy(curtain);
 		}
 	}
 
@@ -620,10 +618,9 @@ PlayerPrefs.SetInt("TriggerOeufEnCours",random2);
 		
 		
 		// Remaining eggs are removed before the score menu appears 0.2 s later.
-		GameObject[] a = null;
-		a = GameObject.FindGameObjectsWithTag("Oeufs");
-		foreach (GameObject foo in a){
-			Destroy(foo);
+		GameObject[] eggs = GameObject.FindGameObjectsWithTag("Oeufs");
+		foreach (GameObject egg in eggs){
+			Destroy(egg);
 		}
 
 			
