@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object=UnityEngine.Object;
 
 [Serializable]
 public class scriptPiedPlayer : MonoBehaviour
@@ -217,6 +216,4 @@ public class scriptPiedPlayer : MonoBehaviour
 	{
 		print( "WTF" );
 	}
-	
-	public virtual void Main() {}
 }
