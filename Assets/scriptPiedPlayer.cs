@@ -153,7 +153,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 11 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp1, transform.position, Quaternion.identity );
 		}
 		if( UniversCoffre == 2 )
@@ -163,7 +163,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 21 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp2, transform.position, Quaternion.identity );
 		}
 		if( UniversCoffre == 3 )
@@ -173,7 +173,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 31 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp3, transform.position, Quaternion.identity );
 		}
 		if( UniversCoffre == 4 )
@@ -183,7 +183,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 41 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp4, transform.position, Quaternion.identity );
 		}
 		if( UniversCoffre == 5 )
@@ -193,7 +193,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 51 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp5, transform.position, Quaternion.identity );
 		}
 		if( UniversCoffre == 6 )
@@ -203,7 +203,7 @@ public class scriptPiedPlayer : MonoBehaviour
 		}
 		if( UniversCoffre == 61 )
 		{
-			( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).StartCoroutine_Auto( ( ( scriptDetruirObjetTimer )CoffreTempo.GetComponent( typeof( scriptDetruirObjetTimer ) ) ).DeplacementCoffre() );
+			CoffreTempo.GetComponent<scriptDetruirObjetTimer>().StartCoroutine_Auto( CoffreTempo.GetComponent<scriptDetruirObjetTimer>().DeplacementCoffre() );
 			Instantiate( objBonusSp6, transform.position, Quaternion.identity );
 		}
 		// Plays through the AudioSource found via the audio property, so this object needs one
