@@ -31,75 +31,73 @@ public class scriptPiedPlayer : MonoBehaviour
 			// 3.
 			UniversCoffre = 1;
 			Touche_Coffre = true;
-			// GameObject.Find looks the chest up by name, so if two chests share a name,
-			// CoffreTempo may point at a different chest than the one touched.
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_11" )
 		{
 			UniversCoffre = 11;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_Univers_02" )
 		{
 			UniversCoffre = 2;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_21" )
 		{
 			UniversCoffre = 21;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_Univers_03" )
 		{
 			UniversCoffre = 3;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_31" )
 		{
 			UniversCoffre = 31;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_Univers_04" )
 		{
 			UniversCoffre = 4;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_41" )
 		{
 			UniversCoffre = 41;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_Univers_05" )
 		{
 			UniversCoffre = 5;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_51" )
 		{
 			UniversCoffre = 51;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_Univers_06" )
 		{
 			UniversCoffre = 6;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 		if( other.tag == "coffre_61" )
 		{
 			UniversCoffre = 61;
 			Touche_Coffre = true;
-			CoffreTempo = GameObject.Find( other.name );
+			CoffreTempo = other.gameObject;
 		}
 
 	}

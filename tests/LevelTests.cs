@@ -238,9 +238,12 @@ public class LevelTests
 	{
 		scenemanager manager = Start(0);
 		scriptPiedPlayer pied = GameObject.Find("PiedPlayer").GetComponent<scriptPiedPlayer>();
+		// Two chests share a name, as copies of one prefab do: the one touched (at 30) breaks.
+		GameObject.Find("Coffre_coffre_Univers_02").name = "Coffre_coffre_Univers_03";
 		LevelScene.Play(manager, "coffre_Univers_03");
 		Assert.Equal(Position("PiedPlayer"), Position("Bonus3(Clone)"));
-		Assert.Null(GameObject.Find("Coffre_coffre_Univers_03"));
+		Assert.Equal(1, Count("Coffre_coffre_Univers_03"));
+		Assert.Equal(new Vector3(15, 0, 0), Position("Coffre_coffre_Univers_03"));
 		Assert.Equal(new[] { pied.audioClip }, pied.audio.playedOneShots);
 		Assert.Equal(1, Count("Explosion(Clone)"));
 
